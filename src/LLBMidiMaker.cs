@@ -9,6 +9,7 @@ using MidiSharp.Events.Meta;
 using MidiSharp.Events.Voice.Note;
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using BepInEx.Bootstrap;
 using LLBML;
@@ -74,8 +75,8 @@ namespace LLBMidiMaker
         // Time.time is in seconds
         private long DeltaTime
         {
-            // Elapsed seconds are divided by 60 and truncated, e.g. 90 s elapsed gives 1.
-            get => (long)((Time.time - startTime) / 60);
+            // Ticks, 60 a second since the match started, less those the track already holds.
+            get => (long)((Time.time - startTime) * 60) - track.Events.Sum(e => e.DeltaTime);
         }
 
         /// <summary>

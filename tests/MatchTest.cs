@@ -19,14 +19,14 @@ public class MatchTest
         var midi = new MidiFile(file.FullName, false);
         Assert.Equal(1, midi.FileFormat);
         Assert.Equal(60, midi.DeltaTicksPerQuarterNote);
-        // "tick command channel key velocity": note-on delta is whole minutes since the match started.
+        // "tick command channel key velocity": a note-on comes 60 ticks a second after the match started.
         Assert.Equal(new[]
         {
             "0 NoteOn 0 0 0", "1 NoteOff 0 0 0",
-            "1 NoteOn 4 63 63", "2 NoteOff 4 63 0",
-            "3 NoteOn 1 0 127", "4 NoteOff 1 0 0",
-            "6 NoteOn 3 31 31", "7 NoteOff 3 31 0",
-            "9 EndTrack",
+            "60 NoteOn 4 63 63", "61 NoteOff 4 63 0",
+            "4200 NoteOn 1 0 127", "4201 NoteOff 1 0 0",
+            "7800 NoteOn 3 31 31", "7801 NoteOff 3 31 0",
+            "7801 EndTrack",
         }, midi.Events[0].Select(e => e is NoteEvent n
             ? $"{e.AbsoluteTime} {e.CommandCode} {e.Channel - 1} {n.NoteNumber} {n.Velocity}"
             : $"{e.AbsoluteTime} {((MetaEvent)e).MetaEventType}"));

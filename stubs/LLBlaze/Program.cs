@@ -30,7 +30,8 @@ namespace LLBlaze
                     });
                 plugin.SendMessage("FixedUpdate");
             }
-            // The match ends: one more frame out of it.
+            // The match ends: one fixed frame (0.02 s) later, out of it.
+            Time.time += 0.02f;
             World.instance = null;
             plugin.SendMessage("FixedUpdate");
         }
